@@ -1,0 +1,12 @@
+namespace tk2dRuntime
+{
+    /// <summary>
+    /// Lets an object report whether it uses a given sprite collection and rebuild itself on
+    /// request.
+    /// </summary>
+    public interface ISpriteCollectionForceBuild
+    {
+        bool UsesSpriteCollection(tk2dSpriteCollectionData spriteCollection);
+        void ForceBuild();
+    }
+}
