@@ -60,6 +60,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     void Start()
     {
 #if UNITY_ANDROID
+        instance = this;
         RequestInterstitial();
         RequestBanner();
 #endif

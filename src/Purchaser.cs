@@ -189,6 +189,8 @@ public class Purchaser : MonoBehaviour, IStoreListener
             //Enable all other Items
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
 			GameManager.instance.UnlockAllItems();
+			HighHeelsDecore shoeScene = FindObjectOfType<HighHeelsDecore>();
+			if (shoeScene) shoeScene.UnlockItemsAllItems_OnPurchase();
         }
 		else if (String.Equals(args.purchasedProduct.definition.id, REMOVEADS_PRODUCT_ID, StringComparison.Ordinal)) {
             //Disable Ads

@@ -46,6 +46,9 @@ public class Server : MonoBehaviour
     public const string isreviewedString = "isReviewed";
     public string FBAppID;
 
+    // The address of the ad configuration server; the application's id is appended to it.
+    public string ServerURL = "https://adserver.example/adserver/public/application/";
+
 
 
     public static bool shouldHideAds = false;
@@ -102,7 +105,7 @@ public class Server : MonoBehaviour
     {
 
         InitializeConstants();
-        WWW www = new WWW("https://adserver.example/adserver/public/application/" + ServerId);
+        WWW www = new WWW(ServerURL + ServerId);
         StartCoroutine(WaitForRequest(www));
     }
 

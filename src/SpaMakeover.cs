@@ -720,7 +720,7 @@ public class SpaMakeover : MonoBehaviour
         }
 
 
-        // The gel particles use buttonParticlesAnim[7], the same entry as aloe.
+        // The gel particles use buttonParticlesAnim[7].
         iTween.MoveTo(MainCategoryPopUp, iTween.Hash("position", new Vector3(-4, -0.2f, 0), "time", 0.3f, "easeType", iTween.EaseType.easeInOutQuad,
         "oncomplete", "PlayStarParticlesAnimation_Gel", "oncompletetarget", gameObject));
 
@@ -919,8 +919,8 @@ public class SpaMakeover : MonoBehaviour
 
     void PlayStarParticlesAnimation_Aelovera()
     {
-        SetActiveGameObject(buttonParticlesAnim[7], true);
-        buttonParticlesAnim[7].transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play();
+        SetActiveGameObject(buttonParticlesAnim[9], true);
+        buttonParticlesAnim[9].transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play();
     }
 
     void PlayStarParticlesAnimation_Gel()
@@ -932,9 +932,7 @@ public class SpaMakeover : MonoBehaviour
 
     void ActiveMainCat_RazerItem()
     {
-        // Activates particle entry 7 but plays entry 8's animator. Entry 8 must already be active
-        // for it to show.
-        SetActiveGameObject(buttonParticlesAnim[7], true);
+        SetActiveGameObject(buttonParticlesAnim[8], true);
         buttonParticlesAnim[8].transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Play();
         SetEnabled_GameObjectButton(MainCategoryItems[6].transform.GetChild(0).gameObject, true);
     }

@@ -1,0 +1,4 @@
+public static class SpaScene
+{
+    public static void Build() { }
+}
