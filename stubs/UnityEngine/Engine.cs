@@ -73,7 +73,7 @@ namespace UnityEngine
         static Vector3 Extent(BoxCollider b)
         {
             Vector3 s = b.transform.localScale;
-            return new Vector3(Math.Abs(b.size.x * s.x) / 2, Math.Abs(b.size.y * s.y) / 2);
+            return new Vector3(Math.Abs(b.size.x * s.x) / 2, Math.Abs(b.size.y * s.y) / 2, 0);
         }
 
         // Boxes are compared on the sprite plane (x and y).

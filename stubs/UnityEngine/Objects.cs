@@ -177,8 +177,6 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
-        internal bool Has(string name) { return Find(GetType(), name) != null; }
-
         // Calls the named method, public or not, with the value when it takes one.
         internal object Send(string name, object value = null)
         {
