@@ -748,6 +748,7 @@ public class SpaMakeover : MonoBehaviour
     public void ShowerIsInRect()
     {
         CheckImages[3].SetActive(true);
+        StopWaterShowerAnimation();
         // The first shower ends on dirtyFeet4 and leads to the towel. The second shower, after
         // aloe, leads to cleanFeet.
         CharacterLegs.gameObject.GetComponent<tk2dSprite>().SetSprite(CharacterLegs.GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("dirtyFeet4"));                                                               
@@ -758,6 +759,7 @@ public class SpaMakeover : MonoBehaviour
     public void ShowerIsInRect2()
     {
         CheckImages[3].SetActive(true);
+        StopWaterShowerAnimation();
         CharacterLegs.gameObject.GetComponent<tk2dSprite>().SetSprite(CharacterLegs.GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("cleanFeet"));
         iTween.MoveTo(ItemsToDrag[3], iTween.Hash("position", new Vector3(-8f, -0.2f, 0), "time", 0.3f, "easeType", iTween.EaseType.easeInOutQuad,
             "oncomplete", "MovePopupMainCategoryTowel_AfterAelovera", "oncompletetarget", gameObject));

@@ -25,6 +25,7 @@ public class SpaTests : GameTest
     static float Alpha(string name) { return Find(name).GetComponent<tk2dSprite>().color.a; }
     static bool Playing(GameObject sparkle) { return sparkle.transform.GetChild(0).GetComponent<tk2dSpriteAnimator>().Playing; }
     static bool TaskSoundPlays() { return SoundController.Instance.TaskSound.isPlaying; }
+    bool WaterRuns() { return spa.WaterShowerAnimation.activeSelf || spa.WaterShowerAnimation.GetComponent<tk2dSpriteAnimator>().Playing; }
 
     void AssertLegs(string sprite)
     {
@@ -195,6 +196,7 @@ public class SpaTests : GameTest
         Engine.MoveMouse(new Vector3(0, 0.5f, 0));
         Engine.Step(205);
         Engine.Release();
+        Assert.False(WaterRuns());
         Assert.True(Alpha("legs_honey") < 0);
         AssertLegs("dirtyFeet4");
         Assert.True(spa.CheckImages[3].activeSelf);
@@ -286,6 +288,7 @@ public class SpaTests : GameTest
         ClickTool(3);
         DragTo(Item(3), 0, 0.5f, 205);
         AssertLegs("cleanFeet");
+        Assert.False(WaterRuns());
         Engine.Run(0.7f);
         Assert.True(Unlocked(4));
         ClickTool(4);
