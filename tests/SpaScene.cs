@@ -63,6 +63,7 @@ public static class SpaScene
         spa.Panel2 = Obj("Panel2");
         Scenes.Button("Home", spaObject, "OnHomeButtonClicked");
         spa.nextButton = Scenes.Button("Next", spaObject, "OnClickNextButton");
+        spa.nextButton.transform.position = new Vector3(8, 0, 0);
 
         spa.MainCategoryPopUp = Obj("MainCategoryPopUp", null, -8, -0.2f);
         spa.MainCatItemsDirectParent = Obj("MainCategoryItems", spa.MainCategoryPopUp);
@@ -70,6 +71,7 @@ public static class SpaScene
         for (int i = 0; i < tools.Length; i++)
             Scenes.Button("toolButton" + i, spaObject, tools[i], null, Obj("tool" + i, spa.MainCatItemsDirectParent).transform);
         spa.buttonParticlesAnim = Sparkles("sparkle", 10);
+        spa.buttonParticlesAnim[0].SetActive(true);
         spa.TextImages = Enumerable.Range(0, 4).Select(i => Obj("text" + i, null, 0, 0, false)).ToList();
         spa.CheckImages = Enumerable.Range(0, 7).Select(i => Obj("check" + i, null, 0, 0, false)).ToList();
         spa.circles = new[] { Obj("circle1"), Obj("circle2") };
@@ -99,7 +101,7 @@ public static class SpaScene
 
         spa.HoneyMixingPopUp = Obj("HoneyMixingPopUp", null, -7.5f, -6.5f, false);
         spa.AeloveraMixingPopUp = Obj("AeloveraMixingPopUp", null, 1, 0, false);
-        GameObject hand = Tool("Hand");
+        GameObject hand = Tool("Hand", null, 0, 0);
         hand.AddComponent<Drag>();
         spa.ItemsToDrag = new[] { Obj("unused"), Tool("ShampooBottle"), Tool("FootBrush"), Tool("Shower"), Tool("Towel"), Tool("Towel1"),
             Honey(spa), Tool("Gel"), Tool("Razer"), hand, Aloe(spa) }.ToList();

@@ -53,7 +53,8 @@ public class SpaTests : GameTest
     {
         Assert.False(Game.circle1 || Game.footNail3 || Game.shower2);
         AssertAt(-3.7f, -0.2f, spa.MainCategoryPopUp);
-        Assert.True(Playing(spa.buttonParticlesAnim[0]));
+        Assert.True(spa.buttonParticlesAnim[0].activeSelf && Playing(spa.buttonParticlesAnim[0]));
+        AssertAt(8, 0, spa.nextButton);
         Assert.True(spa.MainCategoryItems.Count == 7 && Enumerable.Range(0, 7).All(i => !Unlocked(i)));
         Engine.Click(Find("Foot"));
         Assert.True(spa.Panel2.activeSelf && !spa.Panel1.activeSelf);
