@@ -18,6 +18,14 @@ public abstract class GameTest
         SetStatic(typeof(Purchaser), "m_StoreController", null);
         SetStatic(typeof(Purchaser), "m_StoreExtensionProvider", null);
         GameManager.isMute = false;
+        GameManager.currentScene = GameManager.previousScene = GameManager.GameScenes.none;
+        GameManager.currentHighHeelsDecoreCategory = GameManager.HighHeelsDecoreCategory.sandal;
+        GameManager.currentSandalType = GameManager.Sandal.sandal1;
+        GameManager.currentHeelType = GameManager.Heel.heel1;
+        GameManager.currentSandalBaseType = GameManager.SandalBase.sandalBase1;
+        GameManager.currentHeelAcceessorieType = GameManager.HeelAcceessorie.heelAcceessorie1;
+        GameManager.currentHeelDecoreType = GameManager.HeelDecore.heelDecore1;
+        GameManager.currentHeelDesignType = GameManager.HeelDesign.heelDesign1;
         Application.identifier = "com.highheels.shoedesignmakeover";
         SceneManager.sceneLoaded += scene =>
         {
