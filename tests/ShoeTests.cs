@@ -81,7 +81,8 @@ public class ShoeTests : GameTest
         string[] parts = { "sandal", "base", "heelDecore", "heel", "heelDesign", "heelAcceessorie" };
         for (int category = 1; category <= 6; category++)
         {
-            shoe.gameObject.SendMessage("PopulateMainCatItems", category);
+            if (category == 4) Engine.Click(Find("MainUp"));
+            Engine.Click(Find("cat" + category));
             Assert.Equal(shoe.dressUpCollection.GetSpriteIdByName(ShoeScene.Icons[category - 1] + "6"), Find("obj6").GetComponent<tk2dSprite>().spriteId);
             shoe.Particles[particles[category - 1]].SetActive(false);
             Engine.Click(Find("obj3"));
