@@ -552,7 +552,7 @@ public class Drag : MonoBehaviour
 				Destroy(gameObject.GetComponent<Drag>());
 				gameObject.GetComponent<BoxCollider>().enabled=false;
 			}			
-			if(rectGeneric1==true && GameManager.instance.HoneyMixing_Item3_1==false)
+			if(rectGeneric1==true && GameManager.instance.HoneyMixing_Item3 && GameManager.instance.HoneyMixing_Item3_1==false)
 			{	
 				if(getSpriteVisibility("legs_honey")==GameManager.GameObjectVisibility.slightlyVisible)
 				{

@@ -173,6 +173,10 @@ public class SpaTests : GameTest
         Engine.Run(1.9f);
         Assert.Equal(SpaScene.Collection.GetSpriteIdByName("lemon1"), Find("HoneyMixingItem2").GetComponent<tk2dSprite>().spriteId);
         GameObject brush = honey.HoneyMixingItems[2];
+        float honeyBefore = Alpha("legs_honey");
+        DragTo(brush, 0, 0.5f, 260);
+        Assert.Equal(honeyBefore, Alpha("legs_honey"));
+        Assert.False(Game.HoneyMixing_Item3_1);
         DragTo(brush, 0, -8.4f);
         Engine.Run(0.15f);
         Assert.True(brush.GetComponent<ButtonEffect>().enabled);
