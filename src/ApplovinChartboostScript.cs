@@ -235,7 +235,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
             return;
         }
 
-        if (foregroundValue%foregroundCounter == 0)
+        if (Server.instance.HasServerData && foregroundValue%foregroundCounter == 0)
         {
             Debug.Log("Norrobex foregroundad ad");
             _instance.ShowAdsForPrimaryKey("return_to_foreground");
@@ -257,7 +257,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
         Debug.Log("Caller Script: GameOverCaller");
         gameOverValue++;
         Debug.Log("Norrobex gameOverValue: " + gameOverValue);
-        if (gameOverValue % gameOverCounter == 0)
+        if (gameOverCounter > 0 && gameOverValue % gameOverCounter == 0)
         {
                _instance.ShowAdsForPrimaryKey("gameover");
         }
@@ -273,7 +273,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
 
         launchValue++;
         Debug.Log("Norrobex launchValue: " + launchValue);
-        if (launchValue % launchCounter == 0)
+        if (launchCounter > 0 && launchValue % launchCounter == 0)
         {
             Debug.Log("Norrobex mainmenu ad");
             _instance.ShowAdsForPrimaryKey("mainmenu");
@@ -283,7 +283,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
     public void PauseAdsScreen()
     {
         pauseScreenValue++;
-        if (pauseScreenValue % pauseScreenCounter == 0)
+        if (pauseScreenCounter > 0 && pauseScreenValue % pauseScreenCounter == 0)
         {
 
             _instance.ShowAdsForPrimaryKey("ENTER_PAUSE");
@@ -294,7 +294,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
     {
         Debug.LogError("Caller Script: MapScreen");
         mapScreenValue++;
-        if (mapScreenValue % mapScreenCounter == 0)
+        if (mapScreenCounter > 0 && mapScreenValue % mapScreenCounter == 0)
         {
             
 
@@ -306,7 +306,7 @@ public class ApplovinChartboostScript : MonoBehaviour {
     {
         Debug.LogError("Caller Script: Headquaters");
         headquaterValue++;
-        if (headquaterValue % headquaterCounter == 0)
+        if (headquaterCounter > 0 && headquaterValue % headquaterCounter == 0)
         {
             _instance.ShowAdsForPrimaryKey("Headquarter");
         }

@@ -79,6 +79,22 @@ public class AdsTests : GameTest
     }
 
     [Fact]
+    public void WithoutServerDataOrACounterNoAdIsShown()
+    {
+        Scenes.Splash();
+        Server.instance.ServerURL = Scenes.AdServer + "missing/";
+        Engine.Run(2.1f);
+        Assert.Equal(1, ActiveScene);
+        Load(5);
+        Engine.Step();
+        Engine.Focus(true);
+        Ads.PauseAdsScreen();
+        Ads.MapScreenCounter();
+        Ads.HeadQuaterEnter();
+        Assert.False(Logged("Called Method Name"));
+    }
+
+    [Fact]
     public void FailedNetworksHandTheAdToTheirFailurePlacements()
     {
         Chartboost.failLoads = true;
