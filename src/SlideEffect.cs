@@ -21,14 +21,14 @@ public class SlideEffect : MonoBehaviour {
 
     }
     /// <summary>
-    /// Waits 0.5 seconds, then rotates the named axis to angle. After time more seconds it removes
+    /// Waits 0.5 seconds, then rotates the named axis to angle. Once rotateDone has run it removes
     /// this component.
     /// </summary>
     IEnumerator slideEffect(float angle, float time, float speed, string axis) {
         isSlideEffectDone = false;
         yield return new WaitForSeconds(0.5f);
         iTween.RotateTo(gameObject, iTween.Hash(axis, angle, "time", time, "speed", speed, "onComplete", "rotateDone", "onCompleteTarget", gameObject));
-        yield return new WaitForSeconds(time);
+        while (!isSlideEffectDone) yield return null;
         Destroy(gameObject.GetComponent<SlideEffect>());
     }
     public static void rotateDone() {
