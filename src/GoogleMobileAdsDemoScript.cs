@@ -83,7 +83,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         bannerView.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
         bannerView.OnAdClosed += HandleAdClosed;
         // Called when the ad click caused the user to leave the application.
@@ -99,15 +99,16 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 
 
-        // Create an interstitial.
-        interstitial = new InterstitialAd(adUnitId);
+        // Create an interstitial, releasing the one it replaces.
+        if (interstitial != null) interstitial.Destroy();
+        InterstitialAd ad = interstitial = new InterstitialAd(adUnitId);
         // Register for ad events.
         interstitial.OnAdLoaded += HandleInterstitialLoaded;
         interstitial.OnAdLoaded += ((sender, e) =>
         {
             if (auto)
             {
-                interstitial.Show();
+                ad.Show();
             }
         });
         interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
@@ -149,6 +150,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void ShowInterstitial()
     {
+#if UNITY_ANDROID
         if (interstitial.IsLoaded())
         {
             interstitial.Show();
@@ -158,11 +160,13 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             RequestInterstitial(true);
             print("Interstitial is not ready yet.");
         }
+#endif
     }
 
   
     private void ShowRewardBasedVideo()
     {
+#if UNITY_ANDROID
         if (rewardBasedVideo.IsLoaded())
         {
             rewardBasedVideo.Show();
@@ -171,6 +175,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         {
             print("Reward based video ad is not ready yet.");
         }
+#endif
     }
 
 

@@ -37,7 +37,7 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly string adUnitId;
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; }
@@ -56,7 +56,7 @@ namespace GoogleMobileAds.Api
         // A test may set this so that every load fails, to reach the game's fallback.
         public static bool failLoads;
         readonly string adUnitId;
-        bool loaded;
+        bool loaded, destroyed;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
@@ -70,6 +70,7 @@ namespace GoogleMobileAds.Api
             bool fail = failLoads;
             Engine.Later(() =>
             {
+                if (destroyed) return;
                 if (fail) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" }); return; }
                 loaded = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -77,6 +78,14 @@ namespace GoogleMobileAds.Api
         }
 
         public bool IsLoaded() { return loaded; }
+
+        // Releases the ad: a load still pending is dropped.
+        public void Destroy()
+        {
+            destroyed = true;
+            loaded = false;
+            Debug.Log("AdMob: interstitial destroyed");
+        }
 
         public void Show()
         {
