@@ -182,9 +182,7 @@ public class AeloveraMixing : MonoBehaviour {
 		ItemsInBowl[2].transform.GetChild(0).gameObject.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = StopAeloveranBowlAnimation;
 	}
 	void StopAeloveranBowlAnimation(tk2dSpriteAnimator anim,tk2dSpriteAnimationClip clip){
-		// Stops ItemsInBowl[1], the salt animator, not ItemsInBowl[2] whose completion triggers
-		// this.
-		ItemsInBowl[1].transform.GetChild(0).gameObject.GetComponent<tk2dSpriteAnimator>().Stop();
+		ItemsInBowl[2].transform.GetChild(0).gameObject.GetComponent<tk2dSpriteAnimator>().Stop();
 	}
 	void StopAeloveraAnimation(tk2dSpriteAnimator anim,tk2dSpriteAnimationClip clip){
 		AeloveraMixingItems_Animations[2].transform.GetChild(0).gameObject.GetComponent<tk2dSpriteAnimator>().Stop();

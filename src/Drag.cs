@@ -163,7 +163,7 @@ public class Drag : MonoBehaviour
 			GameObject.Find("AeloveraMixingPopUp").GetComponent<AeloveraMixing>().SetArrowActiveTrue();
 			GameObject.Find("AeloveraMixingPopUp").GetComponent<AeloveraMixing>().SetArrowPosition(10,-2.6f);
 			GameObject.Find("AeloveraMixingPopUp").GetComponent<AeloveraMixing>().StopStarParticlesAnimation2();
-			GameObject.Find("AeloveraMixing_Item2").transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().SortingOrder=46;
+			GameObject.Find("AeloveraMixing_Item3").transform.GetChild(0).gameObject.GetComponent<tk2dSprite>().SortingOrder=46;
 		}
 		else if(transform.name=="AeloveraMixing_Item5" && GameManager.instance.AeloveraMixing3)
 		{
@@ -462,11 +462,11 @@ public class Drag : MonoBehaviour
 			if(rectGeneric==true && GameManager.instance.towel==false)
 			{	
 				// Every drop child fades by 0.004 per frame. Completion fires inside the loop for
-				// each child whose alpha has gone below 0 in that frame.
+				// the first child whose alpha has gone below 0.
 				for(int i=0; i<GameObject.Find("DropImage").transform.childCount; i++)
 				{
 					GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color=new Color(1,1,1,GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a-0.004f);
-					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0)
+					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0 && GameManager.instance.towel==false)
 					{
 						GameObject.Find("Spa").GetComponent<SpaMakeover>().TowelIsInRect();
 						GameManager.instance.towel=true;
@@ -484,7 +484,7 @@ public class Drag : MonoBehaviour
 				for(int i=0; i<GameObject.Find("DropImage").transform.childCount; i++)
 				{
 					GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color=new Color(1,1,1,GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a-0.004f);
-					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0)
+					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0 && GameManager.instance.towel2==false)
 					{
 						GameObject.Find("Spa").GetComponent<SpaMakeover>().TowelIsInRectLastTime();
 						GameManager.instance.towel2=true;
@@ -503,7 +503,7 @@ public class Drag : MonoBehaviour
 				for(int i=0; i<GameObject.Find("DropImage").transform.childCount; i++)
 				{
 					GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color=new Color(1,1,1,GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a-0.005f);
-					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0)
+					if(GameObject.Find("DropImage").transform.GetChild(i).GetComponent<tk2dSprite>().color.a <0 && GameManager.instance.towel1==false)
 					{
 						GameObject.Find("Spa").GetComponent<SpaMakeover>().TowelIsInRect2();
 						GameManager.instance.towel1=true;

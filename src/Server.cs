@@ -120,8 +120,8 @@ public class Server : MonoBehaviour
         if (www.error == null)
         {
             Debug.Log("WWW Ok!: " + www.text);
-            _isDataRecived = true;
             _serverObject = JObject.Parse(www.text);
+            _isDataRecived = true;
 
             if (OnDataRecived != null)
                 OnDataRecived();
