@@ -26,11 +26,6 @@ public class ApplovinChartboostScript : MonoBehaviour {
     [HideInInspector]public bool showingAd=false;
     bool cbInteProgress;
     string[] adsNetworkIDs = { "AdMob", "AppLovin", "ChartBoost", "StartApp" };
-    public ApplovinChartboostScript()
-    {
-
-    }
-
 	void Awake () {
 
         
@@ -103,9 +98,9 @@ public class ApplovinChartboostScript : MonoBehaviour {
     {
         Chartboost.didFailToLoadInterstitial += ChartboostSDK_Chartboost_didFailToLoadInterstitial;
         Chartboost.didFailToLoadRewardedVideo += Chartboost_didFailToLoadRewardedVideo;
-        Chartboost.didCompleteRewardedVideo += new Action<CBLocation, int>(Chartboost_didCompleteRewardedVideo);
-        Chartboost.didCacheInterstitial += new Action<CBLocation>(Chartboost_didCacheInterstitial);
-        Chartboost.didCloseInterstitial += new Action<CBLocation>(Chartboost_didCloseInterstitial);
+        Chartboost.didCompleteRewardedVideo += Chartboost_didCompleteRewardedVideo;
+        Chartboost.didCacheInterstitial += Chartboost_didCacheInterstitial;
+        Chartboost.didCloseInterstitial += Chartboost_didCloseInterstitial;
 
 
     }
@@ -134,9 +129,9 @@ public class ApplovinChartboostScript : MonoBehaviour {
     {
         Chartboost.didFailToLoadInterstitial -= ChartboostSDK_Chartboost_didFailToLoadInterstitial;
         Chartboost.didFailToLoadRewardedVideo -= Chartboost_didFailToLoadRewardedVideo;
-        Chartboost.didCompleteRewardedVideo -= new Action<CBLocation, int>(Chartboost_didCompleteRewardedVideo);
-        Chartboost.didCacheInterstitial -= new Action<CBLocation>(Chartboost_didCacheInterstitial);
-        Chartboost.didCloseInterstitial -= new Action<CBLocation>(Chartboost_didCloseInterstitial);
+        Chartboost.didCompleteRewardedVideo -= Chartboost_didCompleteRewardedVideo;
+        Chartboost.didCacheInterstitial -= Chartboost_didCacheInterstitial;
+        Chartboost.didCloseInterstitial -= Chartboost_didCloseInterstitial;
     }
 
     public void ShowApplovinInterstital()

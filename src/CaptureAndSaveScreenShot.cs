@@ -33,8 +33,6 @@ public class CaptureAndSaveScreenShot : MonoBehaviour {
     public void OnScreenShotBtnClicked()
     {
 
-        string val = "0";
-        
         snapShot.CaptureAndSaveToAlbum();
     }
 

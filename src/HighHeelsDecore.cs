@@ -66,7 +66,6 @@ public class HighHeelsDecore : MonoBehaviour {
 		for(int i=1;i<=items;i++)
 		{
 			 mainItems[i-1].SetActive(true);
-			 int a = (int)GameManager.currentHighHeelsDecoreCategory;
 			
 			 // GameObject.Find only returns active objects, so the slot must be activated above
 			 // before it is looked up.
@@ -156,7 +155,6 @@ public class HighHeelsDecore : MonoBehaviour {
 		// something is chosen.
 		iTween.MoveTo (nextButton,iTween.Hash("position",new Vector3(2.35f,2f,0f),"time",1f,"easeType",iTween.EaseType.spring));
 
-		int r = (int)GameManager.currentHighHeelsDecoreCategory;
 		switch(GameManager.currentHighHeelsDecoreCategory)
 		{
 			case GameManager.HighHeelsDecoreCategory.sandal:
