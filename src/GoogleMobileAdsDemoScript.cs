@@ -1,4 +1,3 @@
-#pragma warning disable CS0105
 using GoogleMobileAds;
 using GoogleMobileAds.Api;
 using System;
