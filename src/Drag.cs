@@ -136,7 +136,8 @@ public class Drag : MonoBehaviour
 		}
 		// From here the Item4 checks are separate ifs and are not chained to the else-if above.
 		// Several of them can run on one press, and the last matching SetArrowPosition wins. For
-		// example, with coffee true and AeloveraMixing2 true, the blocks at 117 and 131 both run.
+		// example, with coffee true and AeloveraMixing2 true, the coffee block and the
+		// AeloveraMixing2 block both run.
 		if(transform.name=="AeloveraMixing_Item4" && GameManager.instance.coffee==true)
 		{
 			GameObject.Find("AeloveraMixingPopUp").GetComponent<AeloveraMixing>().SetArrowActiveTrue();
@@ -664,13 +665,13 @@ public class Drag : MonoBehaviour
 		GameObject.Find(spriteName).transform.localPosition=GameObject.Find(gameObjectName_pivot).transform.localPosition;
 	}
 	
-	private bool isGameObjectInRectGeneric(GameObject name, float minX, float maxX, float minY, float maxY)
+	private bool isGameObjectInRectGeneric(GameObject draggedObject, float minX, float maxX, float minY, float maxY)
 	{
 		// The bounds are exclusive, so a pivot exactly on an edge counts as outside. Only the
 		// pivot is tested, not the collider or sprite extents.
-		if(name.transform.position.x >minX && name.transform.position.x <maxX)
+		if(draggedObject.transform.position.x >minX && draggedObject.transform.position.x <maxX)
 		{
-			if(name.transform.position.y >minY && name.transform.position.y <maxY)
+			if(draggedObject.transform.position.y >minY && draggedObject.transform.position.y <maxY)
 			{
 				return true;
 			}
