@@ -113,12 +113,11 @@ public class HoneyMixing : MonoBehaviour {
 		// Removes the iTween left by ButtonEffect's motion so the rotate-back below is not
 		// fighting it.
 		Destroy(HoneyMixingItems[2].GetComponent<iTween>());
-		iTween.RotateTo(HoneyMixingItems[2],iTween.Hash("z",0f,"time",0.1f,"easeType",iTween.EaseType.linear,"oncomplete","MoveHoneyMixingPopUp_OutsideScene","oncompletetarget",gameObject));
+		iTween.RotateTo(HoneyMixingItems[2],iTween.Hash("z",0f,"time",0.1f,"easeType",iTween.EaseType.linear,"oncomplete","AddDragHoneyBrush_AfterMixing","oncompletetarget",gameObject));
 		GameObject.Find("Spa").GetComponent<SpaMakeover>().MoveCamera_Top(HoneyMixingItems[2]);
 	}
-	void MoveHoneyMixingPopUp_OutsideScene(){
-		// Despite the name, this only gives the brush a fresh Drag component after it rotates
-		// back.
+	void AddDragHoneyBrush_AfterMixing(){
+		// Gives the brush a fresh Drag component after it rotates back.
 		AddDragHoneyMixing_Item3();
 	}
 
