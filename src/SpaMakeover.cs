@@ -1097,9 +1097,9 @@ public class SpaMakeover : MonoBehaviour
         // both FadeGel flags.
         if (GameManager.instance.gel1 && GameManager.instance.FadeGel1 == false)
         {
-            // The int counter stops below 1.2, so the body runs exactly once per call. The shared
-            // count field is added to alpha, so patch 1 gets +1 and patch 2 gets +2 if done
-            // second; Color keeps the value as it is, so alpha can end above 1.
+            // The int counter takes 0 and 1 before it passes 1.2, so the body runs twice per patch.
+            // The shared count field is added to alpha each time, so the patch done first gets
+            // +1 and +2, the second +3 and +4; Color keeps the value as it is, so alpha ends above 1.
             for (int i = 0; i < 1.2f; i++)
             {
                 count += 1;
