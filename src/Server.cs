@@ -66,8 +66,8 @@ public class Server : MonoBehaviour
             if (_instance == null)
             {
                 //if not, set instance to this
-                _instance = FindObjectOfType<Server>();//instance;
-                                                       //Sets this to not be destroyed when reloading scene
+                _instance = FindObjectOfType<Server>();
+                //Sets this to not be destroyed when reloading scene
                 DontDestroyOnLoad(_instance.gameObject);
                 return _instance;
             }
