@@ -1069,7 +1069,7 @@ public class SpaMakeover : MonoBehaviour
 
     void Update()
     {
-        #region Item2_GelButton_SubcatGelOne
+        #region Item2_ShampooButton_BothCirclesDone
 
         // Runs every frame, but the circles flag is set at the end of this block, so the bottle is
         // sent off and the checklist ticked only once, after both shampoo spots are done.
